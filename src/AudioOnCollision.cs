@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class AudioOnCollision : MonoBehaviour {
+	public AudioClip[] clips;
+	private bool canPlay;
+	private int index;
+	
+	void Start () {
+		if (GetComponent<AudioSource>() != null) {
+			GetComponent<AudioSource>().clip = clips[0];
+		}
+		
+		index = (int) (Random.value * clips.Length);
+	}
+
+	void OnTriggerEnter2D (Collider2D other){
+		if (other.tag == "NPC" && GetComponent<AudioSource>() != null && !canPlay) {
+			GetComponent<AudioSource>().PlayOneShot(clips[index % clips.Length]);
+			canPlay = true;
+		}
+	}
+}
