@@ -7,20 +7,26 @@ using UnityEngine;
 
 /// <summary>
 /// A new start for each test: an empty engine, a new preferences folder, no ad or store state, the
-/// start's scenes registered, fixed random draws and the console captured.
+/// start's scenes registered, fixed random draws and the console captured. The folder goes at the
+/// end.
 /// </summary>
-public abstract class SceneTest {
+public abstract class SceneTest : System.IDisposable {
 	readonly StringWriter output = new StringWriter();
+	readonly string folder = Directory.CreateTempSubdirectory().FullName;
 
 	protected SceneTest() {
 		Engine.Reset();
-		Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
+		Application.persistentDataPath = folder;
 		NewAds();
 		SoomlaStore.Initialized = false;
 		StoreInventory.Balances.Clear();
 		UnityEngine.Random.InitState(7);
 		Scenes.Register();
 		System.Console.SetOut(output);
+	}
+
+	public void Dispose() {
+		Directory.Delete(folder, true);
 	}
 
 	protected static void NewAds() {
