@@ -23,7 +23,17 @@ public static class Program {
 		string[] words = line.Trim().Split(new[] { ' ' }, 2);
 		string argument = words.Length > 1 ? words[1] : "";
 		Console.WriteLine("> " + line);
-		switch (words[0]) {
+		try {
+			return Command(words[0], argument);
+		} catch (FormatException) {
+		} catch (ArgumentException) {
+		}
+		Console.WriteLine("commands: tap NAME, key NAME, drag DY, wait N, show, quit");
+		return true;
+	}
+
+	static bool Command(string command, string argument) {
+		switch (command) {
 		case "tap":
 			Tap(argument);
 			break;
@@ -44,8 +54,7 @@ public static class Program {
 		case "quit":
 			return false;
 		default:
-			Console.WriteLine("commands: tap NAME, key NAME, drag DY, wait N, show, quit");
-			break;
+			throw new ArgumentException(command);
 		}
 		return true;
 	}
