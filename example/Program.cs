@@ -85,7 +85,7 @@ public static class Program {
 	public static void Drag(float dy) {
 		for (int step = 0; step <= 31; step++) {
 			TouchPhase phase = step == 0 ? TouchPhase.Began : step == 31 ? TouchPhase.Ended : TouchPhase.Moved;
-			Engine.touches = new[] { new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f + dy * System.Math.Min(step, 30) / 30), phase = phase } };
+			Engine.touches = new[] { new Touch { position = new Vector2(Screen.width / 2f, Screen.height / 2f + dy * Math.Min(step, 30) / 30), phase = phase } };
 			Frames(1);
 		}
 		Engine.touches = new Touch[0];

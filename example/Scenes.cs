@@ -21,9 +21,9 @@ public static class Scenes {
 		GameObject music = Make("Music", 0, 0);
 		music.AddComponent<Music>();
 		music.AddComponent<AudioSource>().clip = Clip("music");
-		GameObject background = Make("Background", 0, 0);
-		background.AddComponent<FadingColor>().mColor = new[] { new Color(0.6f, 0.8f, 1, 1), new Color(1, 0.8f, 0.6f, 1), new Color(0.8f, 1, 0.7f, 1) };
-		background.GetComponent<FadingColor>().fadeTime = 5;
+		FadingColor background = Make("Background", 0, 0).AddComponent<FadingColor>();
+		background.mColor = new[] { new Color(0.6f, 0.8f, 1, 1), new Color(1, 0.8f, 0.6f, 1), new Color(0.8f, 1, 0.7f, 1) };
+		background.fadeTime = 5;
 		Sprites("Sky", 0, 0, background.transform);
 		Sprites("Hills", 0, -8, background.transform);
 		GameObject score = Make("Score", 0, -1);
@@ -50,10 +50,10 @@ public static class Scenes {
 		LogoButton logo = Make("Logo", -5, 10).AddComponent<LogoButton>();
 		logo.url = "https://example.com/";
 		logo.FireKey = KeyCode.L;
-		GameObject facebook = Make("Facebook", 5, -10);
-		facebook.AddComponent<FacebookButton>().scriptNPC = menu;
-		facebook.GetComponent<FacebookButton>().FireKey = KeyCode.F;
-		facebook.AddComponent<AudioSource>().clip = Clip("click");
+		FacebookButton facebook = Make("Facebook", 5, -10).AddComponent<FacebookButton>();
+		facebook.scriptNPC = menu;
+		facebook.FireKey = KeyCode.F;
+		facebook.gameObject.AddComponent<AudioSource>().clip = Clip("click");
 		Make("Rate", 5, 10).AddComponent<OpenRateApp>();
 		GameObject panel = Make("QuitPanel", 0, 30);
 		ConfirmationQuit quit = panel.AddComponent<ConfirmationQuit>();
