@@ -28,10 +28,10 @@ public class AppearBounce : MonoBehaviour {
 		xGravitySpeed = Mathf.Clamp(xGravitySpeed, 0.1f, xGravitySpeed);
 		yGravitySpeed = Mathf.Clamp(yGravitySpeed, 0.1f, yGravitySpeed);
 		
-		if(transform.position.x > xTarget)
+		if(transform.localPosition.x > xTarget)
 			xGravitySpeed *= -1;
 		
-		if(transform.position.y > yTarget)
+		if(transform.localPosition.y > yTarget)
 			yGravitySpeed *= -1;
 	}
 	

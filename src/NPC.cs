@@ -57,7 +57,7 @@ public class NPC : MonoBehaviour {
 			if (this.transform.localPosition.y > -100) {
 				float xMove = Mathf.Sin (i + Mathf.PI/2)/6;
 				this.transform.rotation = Quaternion.Lerp (this.transform.rotation, Quaternion.Euler (0, 0, 180), Time.deltaTime *2);
-				this.transform.Translate (xMove, -yVel, 0);
+				this.transform.Translate (xMove, -yVel, 0, Space.World);
 				xMove = Mathf.Lerp (xMove, 0, Time.deltaTime);
 				// The fall speed grows each frame, which gives a gravity-like acceleration.
 				yVel += Time.deltaTime / 2;

@@ -109,6 +109,7 @@ public class JobTests : SceneTest {
 		Assert.True(npc.transform.position.y < hit);
 		Program.Frames(200);
 		Assert.True(System.Math.Abs(npc.transform.rotation.z) > 0.99f);
+		Assert.True(npc.transform.localPosition.y <= -100);
 		Assert.Equal(3, Engine.Find("ScorePlate").transform.localPosition.y);
 		Assert.Equal("BEST: 0", Engine.Find("ScorePlate").transform.GetChild(0).name);
 		Assert.Equal(-3, Engine.Find("Back").transform.localPosition.y);

@@ -217,10 +217,15 @@ namespace UnityEngine {
 		}
 
 		/// <summary>
-		/// Moves along the object's own axes.
+		/// Moves along the object's own axes, or along the world's with Space.World.
 		/// </summary>
-		public void Translate(float x, float y, float z) {
-			position += rotation * new Vector3(x, y, z);
+		public void Translate(float x, float y, float z, Space relativeTo = Space.Self) {
+			position += (relativeTo == Space.World ? Quaternion.identity : rotation) * new Vector3(x, y, z);
 		}
+	}
+
+	public enum Space {
+		World,
+		Self
 	}
 }
