@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class FadingColor : MonoBehaviour {
 
-	private int currendIndex=0;
+	private int currentIndex=0;
 	public Color[] mColor = new Color[1];
 	public float fadeTime = 30;
 	private Color intermediateColor;
@@ -17,7 +17,7 @@ public class FadingColor : MonoBehaviour {
 		intermediateColor = mColor[0];
 		renderers = this.GetComponentsInChildren<SpriteRenderer>();
 		
-		this.setColor(mColor[currendIndex]);
+		this.setColor(mColor[currentIndex]);
 		currentTime = fadeTime;
 	}
 	
@@ -25,13 +25,13 @@ public class FadingColor : MonoBehaviour {
 	void Update () {
 		// Lerping from the current blend by deltaTime/fadeTime eases toward the next colour; the
 		// modulo wraps the target back to index 0 after the last entry.
-		intermediateColor = Color.Lerp (intermediateColor, mColor [(currendIndex + 1) % mColor.Length], (Time.deltaTime/fadeTime));
+		intermediateColor = Color.Lerp (intermediateColor, mColor [(currentIndex + 1) % mColor.Length], (Time.deltaTime/fadeTime));
 		this.setColor (intermediateColor);
 		
 		// The index keeps growing and is only ever read through the modulo above.
 		if (currentTime <= 0) {
 			currentTime= fadeTime;
-			currendIndex++;
+			currentIndex++;
 		}
 		currentTime -= Time.deltaTime;
 	}

@@ -11,7 +11,7 @@ public class NPC : MonoBehaviour {
 	public Camera mainCam;
 	private bool isStarted = false;
 	private AnimatedSprite sprite;
-	private Vector3 orignalScale;
+	private Vector3 originalScale;
 	private Vector3 comboScale;
 	public CircleCollider2D edgeCollider;
 	private float lastPass;
@@ -27,7 +27,7 @@ public class NPC : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		orignalScale = this.transform.localScale;
+		originalScale = this.transform.localScale;
 		sprite = this.GetComponent<AnimatedSprite>();
 	}
 	
@@ -111,10 +111,10 @@ public class NPC : MonoBehaviour {
 		float time=0.5f;
 		float elapsedTime = 0.0f;
 		while (elapsedTime < 1.0f){
-			this.transform.localScale = Vector3.Lerp (orignalScale, orignalScale*1.5f, elapsedTime);
+			this.transform.localScale = Vector3.Lerp (originalScale, originalScale*1.5f, elapsedTime);
 			
-			if (Vector3.Distance (this.transform.localScale, orignalScale*1.5f) < 0.05f){
-				this.transform.localScale = orignalScale*1.5f;
+			if (Vector3.Distance (this.transform.localScale, originalScale*1.5f) < 0.05f){
+				this.transform.localScale = originalScale*1.5f;
 			}
 		
 			// Dividing by time=0.5 makes each half of the effect last about 0.5 s.
@@ -124,10 +124,10 @@ public class NPC : MonoBehaviour {
 		
 		elapsedTime = 0.0f;
 		while (elapsedTime < 1.0f){
-			this.transform.localScale = Vector3.Lerp (orignalScale*1.5f, orignalScale, elapsedTime);
+			this.transform.localScale = Vector3.Lerp (originalScale*1.5f, originalScale, elapsedTime);
 			
-			if (Vector3.Distance (this.transform.localScale, orignalScale) < 0.05f){
-				this.transform.localScale = orignalScale;
+			if (Vector3.Distance (this.transform.localScale, originalScale) < 0.05f){
+				this.transform.localScale = originalScale;
 			}
 		
 			elapsedTime += Time.deltaTime / time;

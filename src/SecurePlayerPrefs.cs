@@ -58,8 +58,8 @@ public static class SecurePlayerPrefs {
 	static string GenerateMD5(string text)
 	{
 		MD5 md5 = MD5.Create();
-		byte[] encrypText = Encoding.UTF8.GetBytes(text);
-		byte[] hash = md5.ComputeHash(encrypText);
+		byte[] textBytes = Encoding.UTF8.GetBytes(text);
+		byte[] hash = md5.ComputeHash(textBytes);
 		StringBuilder stringBuilder = new StringBuilder();
 		
 		for (int i = 0; i < hash.Length; i++)
