@@ -5,7 +5,7 @@ public class AnimatedSprite : MonoBehaviour {
 	public float SpriteSpeed = 1;
 	public bool isPlaying = true;
 	
-	private float j;
+	private float frame;
 	private SpriteRenderer spriteRenderer; 
 	
 	void Start()
@@ -16,8 +16,8 @@ public class AnimatedSprite : MonoBehaviour {
 	void Update()
 	{
 		if (isPlaying) {
-			spriteRenderer.sprite = sprites[(int)j % sprites.Length];
-			j += SpriteSpeed * Time.deltaTime;
+			spriteRenderer.sprite = sprites[(int)frame % sprites.Length];
+			frame += SpriteSpeed * Time.deltaTime;
 		}
 	}
 }

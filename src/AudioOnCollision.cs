@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class AudioOnCollision : MonoBehaviour {
 	public AudioClip[] clips;
-	private bool canPlay;
+	private bool hasPlayed;
 	private int index;
 	
 	void Start () {
@@ -14,9 +14,9 @@ public class AudioOnCollision : MonoBehaviour {
 	}
 
 	void OnTriggerEnter2D (Collider2D other){
-		if (other.tag == "NPC" && GetComponent<AudioSource>() != null && !canPlay) {
+		if (other.tag == "NPC" && GetComponent<AudioSource>() != null && !hasPlayed) {
 			GetComponent<AudioSource>().PlayOneShot(clips[index % clips.Length]);
-			canPlay = true;
+			hasPlayed = true;
 		}
 	}
 }

@@ -71,8 +71,8 @@ public class Controller : MonoBehaviour {
 			scriptNPC.SetStarted();
 			Touch touch = Input.GetTouch(0);
 			
-			Vector3 startPosition = camMain.ScreenToWorldPoint(touch.position) - camMain.transform.position;
-			float currentY = startPosition.y;
+			Vector3 touchPoint = camMain.ScreenToWorldPoint(touch.position) - camMain.transform.position;
+			float currentY = touchPoint.y;
 			
 			switch(touch.phase)
 			{

@@ -22,7 +22,7 @@ public class NPC : MonoBehaviour {
 	public event EventHandler OnDied;
 	
 	public float speed=1;
-	private float i =0, sinValuePos=0, sinValueRot=0;
+	private float phase =0, sinValuePos=0, sinValueRot=0;
 	private float yVel = 0;
 	
 	// Use this for initialization
@@ -34,11 +34,11 @@ public class NPC : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if (isStarted && isAlive) {
-			// i is the phase shared by the swing position and the tilt.
-			i += Time.deltaTime*speed;
+			// The phase is shared by the swing position and the tilt.
+			phase += Time.deltaTime*speed;
 			
 			// The swing range is ±7 units.
-			sinValuePos = Mathf.Sin (i) * 7f;
+			sinValuePos = Mathf.Sin (phase) * 7f;
 			
 			// Near the edge of the swing, beyond 6.95, a pending combo is lost, so two passes must
 			// happen in one sweep.
@@ -48,14 +48,14 @@ public class NPC : MonoBehaviour {
 			this.transform.localPosition = new Vector3 (sinValuePos, this.transform.localPosition.y, this.transform.localPosition.z);
 			// The tilt is a quarter period ahead of the position, so it peaks at the centre, at
 			// ±25 degrees.
-			sinValueRot = Mathf.Sin (i + Mathf.PI / 2f) * 25f;
+			sinValueRot = Mathf.Sin (phase + Mathf.PI / 2f) * 25f;
 			this.transform.localRotation = Quaternion.Euler (0, 0, -sinValueRot);
 		}
 		
 		if (!isAlive) {
 			// The fall stops below y -100, which caps how far the body drops.
 			if (this.transform.localPosition.y > -100) {
-				float xMove = Mathf.Sin (i + Mathf.PI/2)/6;
+				float xMove = Mathf.Sin (phase + Mathf.PI/2)/6;
 				this.transform.rotation = Quaternion.Lerp (this.transform.rotation, Quaternion.Euler (0, 0, 180), Time.deltaTime *2);
 				this.transform.Translate (xMove, -yVel, 0, Space.World);
 				xMove = Mathf.Lerp (xMove, 0, Time.deltaTime);

@@ -12,7 +12,7 @@ public class NPC_menu : MonoBehaviour {
 	/// <summary>
 	/// Starting the phase at π/2 begins the hover at its top.
 	/// </summary>
-	private float i = Mathf.PI / 2;
+	private float phase = Mathf.PI / 2;
 	public float HoverSpeed = 1;
 	public SpriteText SpriteTextHandler;
 	
@@ -80,8 +80,8 @@ public class NPC_menu : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The hover reaches 1 unit above and below the start position.
-		this.transform.position = origPos + new Vector3 (0, Mathf.Sin (i), 0);
-		i += Time.deltaTime * HoverSpeed;
+		this.transform.position = origPos + new Vector3 (0, Mathf.Sin (phase), 0);
+		phase += Time.deltaTime * HoverSpeed;
 	}
 	
 	/*
