@@ -33,8 +33,7 @@ public class GoogleAdMob  {
 			adUnitId = "YOUR_IOS_BANNER_AD_UNIT_ID";
 			interstitialAdId = "YOUR_IOS_INTERSTITIAL_AD_UNIT_ID";
 		}
-		AdSize adaptiveSize = AdSize.SmartBanner;
-		bannerView = new BannerView (adUnitId, adaptiveSize, AdPosition.Bottom);
+		bannerView = new BannerView (adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
 		fullScreenAd = new InterstitialAd (interstitialAdId);
 		
 		bannerView.AdLoaded += bannerAdLoaded;
