@@ -6,7 +6,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The rules that the jobs rest on.
+/// The rules that the game rests on.
 /// </summary>
 public class RuleTests : SceneTest {
 	[Fact]

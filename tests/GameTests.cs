@@ -8,11 +8,11 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of shared/JOBS.md, through the scenes the start builds.
+/// One test for each thing the game does, through the scenes the start builds.
 /// </summary>
-public class JobTests : SceneTest {
+public class GameTests : SceneTest {
 	[Fact]
-	public void Job01_Menu() {
+	public void Menu() {
 		DataService.CheckForHighscore(17);
 		Load(0);
 		Assert.Equal("BEST: 17", Engine.Find("Score").transform.GetChild(0).name);
@@ -29,7 +29,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job02_SceneChange() {
+	public void SceneChange() {
 		Load(0);
 		GUITexture fader = Get<GUITexture>("Fader");
 		Assert.True(fader.enabled && fader.color.a > 0.9f);
@@ -52,7 +52,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job03_Play() {
+	public void Play() {
 		Load(1);
 		Assert.Equal(new[] { 12f, 24f, 36f }, Roots("Obstacle6(Clone)").Select(go => go.transform.position.y));
 		Assert.Equal(2, Roots("Cloud(Clone)").Length);
@@ -79,7 +79,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job04_Score() {
+	public void Score() {
 		Load(1);
 		Transform camera = Engine.Find("Main Camera").transform;
 		camera.position = new Vector3(0, 12.9f, -10);
@@ -95,7 +95,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job05_Death() {
+	public void Death() {
 		Load(1);
 		Engine.Find("Main Camera").transform.position = new Vector3(0, 8.5f, -10);
 		Program.Frames(1);
@@ -118,7 +118,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job06_ComboAndPasses() {
+	public void ComboAndPasses() {
 		Load(1);
 		Transform[] gaps = Roots("Obstacle6(Clone)").Select(go => go.transform.GetChild(2)).ToArray();
 		Transform character = Engine.Find("Character").transform;
@@ -138,7 +138,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job07_GamesPlayed() {
+	public void GamesPlayed() {
 		Load(1);
 		Program.Key(KeyCode.R);
 		Program.Frames(130);
@@ -146,7 +146,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job08_Ads() {
+	public void Ads() {
 		PlayGames(20);
 		Load(0);
 		Assert.Equal(0, Count("[ads] banner"));
@@ -157,7 +157,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job09_AdFreePurchase() {
+	public void AdFreePurchase() {
 		Load(0);
 		Program.Tap("AdFree");
 		Assert.Contains("[store] the market purchase of no_ads did not complete", Output);
@@ -168,7 +168,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job10_Tutorial() {
+	public void Tutorial() {
 		Load(0);
 		AppearBounce play = Get<AppearBounce>("Play");
 		Assert.False(play.playOnWake);
@@ -183,7 +183,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job11_Quit() {
+	public void Quit() {
 		Load(0);
 		Transform panel = Engine.Find("QuitPanel").transform;
 		Program.Key(KeyCode.Escape);
@@ -203,7 +203,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job12_Links() {
+	public void Links() {
 		Load(0);
 		Program.Tap("Logo");
 		Program.Tap("Rate");
@@ -214,7 +214,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job13_Reset() {
+	public void Reset() {
 		string scores = Path.Combine(Application.persistentDataPath, "score.dat");
 		File.WriteAllText(scores, "1");
 		Load(0);
@@ -223,7 +223,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job14_Music() {
+	public void Music() {
 		Load(0);
 		GameObject music = Engine.Find("Music");
 		Load(1);
@@ -232,7 +232,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job15_Effects() {
+	public void Effects() {
 		PlayGames(1);
 		Load(0);
 		SpriteRenderer character = Get<SpriteRenderer>("Character"), sky = Get<SpriteRenderer>("Sky");
@@ -246,7 +246,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job16_SceneArguments() {
+	public void SceneArguments() {
 		Dictionary<string, string> args = new Dictionary<string, string> { { "mode", "retry" } };
 		SceneManager.LoadScene(1, args);
 		Program.Frames(2);
@@ -257,7 +257,7 @@ public class JobTests : SceneTest {
 	}
 
 	[Fact]
-	public void Job17_EncryptedPreferences() {
+	public void EncryptedPreferences() {
 		SecurePlayerPrefs.SetString("score", "42", "secret");
 		string key = System.Convert.ToHexString(MD5.HashData(Encoding.UTF8.GetBytes("score")));
 		Assert.NotEqual("42", PlayerPrefs.GetString(key));
